@@ -60,7 +60,7 @@ public class MainMenu : MonoBehaviour
 
 	public void SendFeedbackMail()
 	{
-
+		Application.OpenURL ("mailto:feedback@studio.example?subject=Construction%20Vehicles%20Feedback");
 	}
 
 

@@ -107,12 +107,30 @@ public class MenuTests : SceneTest
         menu.MoreButton_OnClickListener();
         menu.RateUS();
         menu.PopUpButton();
+        menu.FeedbackButton_OnClickListener();
         menu.Exit_NoButton_OnClickListener();
         menu.Exit_YesButton_OnClickListener();
         Assert.Equal(new[] {
             "OpenURL market://search?q=pub:Studio",
             "OpenURL market://details?id=com.test.trucks",
             "OpenURL http://studio.example/privacy.html",
+            "OpenURL mailto:feedback@studio.example?subject=Construction%20Vehicles%20Feedback",
             "Quit" }, Application.requests);
+    }
+
+    [Fact]
+    public void LevelSelectionUnlocksLevel1AndStartsOnlyUnlockedLevels()
+    {
+        var selection = Wired<LevelSelection>("LevelSelection");
+        selection.Lock_Images = new[] { new GameObject("Lock1"), new GameObject("Lock2") };
+        Player.Frame();
+        Assert.Equal(1, PlayerPrefs.GetInt("unlocking_no_pref"));
+        Assert.Equal(new[] { false, true }, System.Array.ConvertAll(selection.Lock_Images, l => l.activeInHierarchy));
+        selection.LevelButton_OnClickListener(2);
+        Assert.Empty(Application.requests);
+        selection.LevelButton_OnClickListener(1);
+        Assert.Equal(1, PlayerPrefs.GetInt("Level"));
+        Assert.True(selection.loading.activeInHierarchy);
+        Assert.Equal(new[] { "LoadLevel GamePlay" }, Application.requests);
     }
 }
