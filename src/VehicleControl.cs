@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Drives the vehicle's Rigidbody from the on-screen joystick: a pull up drives forward, sideways
-/// steers. Disabled while the flatbed's rocks dump; a kinematic (frozen) body is not driven.
+/// steers. Disabled while the flatbed's rocks dump; a frozen (kinematic) body ignores the drive.
 /// </summary>
 public class VehicleControl : MonoBehaviour
 {
@@ -11,11 +11,8 @@ public class VehicleControl : MonoBehaviour
 
     void Update ()
     {
-        Rigidbody body = GetComponent<Rigidbody>();
-        if (body.isKinematic)
-            return;
         Vector3 pull = joyStick.GetPosition();
-        body.velocity = new Vector3(pull.x, 0, pull.y) * speed;
+        GetComponent<Rigidbody>().velocity = new Vector3(pull.x, 0, pull.y) * speed;
     }
 
     // Control taken away stops the vehicle instead of leaving it rolling.

@@ -1,23 +1,15 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class MenuTests : SceneTest
 {
-    public MenuTests()
-    {
-        Application.identifier = "com.test.trucks";
-        Application.companyName = "Studio";
-    }
-
     static LevelCompleteScript EndScreen(int level, int unlocked, string levelEnd = "LevelCompleted")
     {
         PlayerPrefs.SetInt("Level", level);
         PlayerPrefs.SetInt("unlocking_no_pref", unlocked);
         PlayerPrefs.SetString("LevelEnd", levelEnd);
-        MainCamera();
-        var screen = Wired<LevelCompleteScript>("LevelComplete");
-        Player.Frame();
-        return screen;
+        return Load<LevelCompleteScript>("LevelEnd", "LevelComplete");
     }
 
     [Theory]
@@ -88,9 +80,7 @@ public class MenuTests : SceneTest
     [Fact]
     public void PlayShowsLoadingThenAfterAnAdTheLevelSelection()
     {
-        var menu = Wired<MainMenu>("Main Camera");
-        menu.gameObject.AddComponent<AudioSource>();
-        Player.Frame();
+        var menu = Load<MainMenu>("Home", "Main Camera");
         menu.PlayButton_OnClickListener();
         Assert.True(menu.Loading_Image.activeInHierarchy);
         Player.Run(0.3f);
@@ -103,7 +93,7 @@ public class MenuTests : SceneTest
     [Fact]
     public void MenuOpensItsLinksAndExitYesQuits()
     {
-        var menu = Wired<MainMenu>("Menu");
+        var menu = Load<MainMenu>("Home", "Main Camera");
         menu.MoreButton_OnClickListener();
         menu.RateUS();
         menu.PopUpButton();
@@ -121,11 +111,9 @@ public class MenuTests : SceneTest
     [Fact]
     public void LevelSelectionUnlocksLevel1AndStartsOnlyUnlockedLevels()
     {
-        var selection = Wired<LevelSelection>("LevelSelection");
-        selection.Lock_Images = new[] { new GameObject("Lock1"), new GameObject("Lock2") };
-        Player.Frame();
+        var selection = Load<LevelSelection>("LevelSelection", "LevelSelection");
         Assert.Equal(1, PlayerPrefs.GetInt("unlocking_no_pref"));
-        Assert.Equal(new[] { false, true }, System.Array.ConvertAll(selection.Lock_Images, l => l.activeInHierarchy));
+        Assert.Equal(Enumerable.Range(1, 12).Select(level => level > 1), selection.Lock_Images.Select(l => l.activeInHierarchy));
         selection.LevelButton_OnClickListener(2);
         Assert.Empty(Application.requests);
         selection.LevelButton_OnClickListener(1);

@@ -1,7 +1,6 @@
-// Stand-in for the Unity engine: Unity's names for just the types and members that the scripts
-// call. Camera.ScreenPointToRay is a plain orthographic mapping: screen point (x, y) is the world
-// point (x, y) away from the camera, one pixel per unit, and the ray runs along the camera's
-// forward. Transforms carry position only; a child follows its parent's position.
+// Stand-in for the Unity engine: Unity's names for just what the scripts call. Transforms carry
+// position only. Camera.ScreenPointToRay is a plain orthographic mapping: screen point (x, y) is
+// the camera's position plus (x, y, 0), and the ray runs along the camera's forward.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,6 +21,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new();
         public Transform transform { get; }
         public GameObject gameObject => this;
+        public override string ToString() => name;
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public GameObject(string name = "New Game Object")
@@ -131,7 +131,6 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
         public static Vector3 operator /(Vector3 a, float d) => a * (1 / d);
         public static implicit operator Vector3(Vector2 v) => new(v.x, v.y, 0);
-        public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
     }
 
     public struct Ray
@@ -249,7 +248,7 @@ namespace UnityEngine
 
     public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
 
-    /// <summary>LoadLevel, OpenURL and Quit are recorded in requests and logged; a load takes effect at the frame's end.</summary>
+    /// <summary>LoadLevel, OpenURL and Quit are recorded and logged; a load takes effect at the frame's end.</summary>
     public static class Application
     {
         public static RuntimePlatform platform;
@@ -264,7 +263,6 @@ namespace UnityEngine
         public static void Quit() => Ask("Quit");
     }
 
-    /// <summary>Kept for the process.</summary>
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, object> prefs = new();
