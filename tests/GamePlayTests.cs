@@ -31,6 +31,13 @@ public class GamePlayTests : SceneTest
         return vehicle;
     }
 
+    static void LevelEndedOnceAs(string levelEnd, int timeUp)
+    {
+        Assert.Equal(new[] { "LoadLevel LevelEnd" }, Application.requests);
+        Assert.Equal(levelEnd, PlayerPrefs.GetString("LevelEnd"));
+        Assert.Equal(timeUp, PlayerPrefs.GetInt("timeUp"));
+    }
+
     [Fact]
     public void JoyStickDragsWithinItsRadiusAndSnapsBack()
     {
@@ -75,9 +82,7 @@ public class GamePlayTests : SceneTest
         Player.Run(1);
         Assert.Equal(z, vehicle.transform.position.z);
         Player.Run(2);
-        Assert.Equal(new[] { "LoadLevel LevelEnd" }, Application.requests);
-        Assert.Equal("LevelCompleted", PlayerPrefs.GetString("LevelEnd"));
-        Assert.Equal(0, PlayerPrefs.GetInt("timeUp"));
+        LevelEndedOnceAs("LevelCompleted", 0);
     }
 
     [Fact]
@@ -85,9 +90,7 @@ public class GamePlayTests : SceneTest
     {
         GamePlay().TimeLimit = 1;
         Player.Run(4.1f);
-        Assert.Equal(new[] { "LoadLevel LevelEnd" }, Application.requests);
-        Assert.Equal("GameOver", PlayerPrefs.GetString("LevelEnd"));
-        Assert.Equal(1, PlayerPrefs.GetInt("timeUp"));
+        LevelEndedOnceAs("GameOver", 1);
     }
 
     [Fact]
