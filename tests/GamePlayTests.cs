@@ -66,6 +66,12 @@ public class GamePlayTests : SceneTest
         Input.Release();
         Player.Frame();
         Near(Vector3.zero, knob.transform.position);
+        Pull(new Vector2(0, 0), new Vector2(0, 1));
+        Input.Cancel();
+        Player.Frame();
+        Near(Vector3.zero, knob.transform.position);
+        Pull(new Vector2(2, 0), new Vector2(2, 2));
+        Near(Vector3.zero, knob.transform.position);
     }
 
     [Fact]

@@ -216,7 +216,7 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip) { }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended }
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     public struct Touch
     {
@@ -226,8 +226,9 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// One pointer, the left mouse button or finger 0, that the host presses, moves and releases
-    /// between frames; a press or release reads as Down, Up, Began or Ended for the next frame only.
+    /// One pointer, the left mouse button or finger 0, that the host presses, moves, releases or
+    /// cancels between frames; a press, release or cancel reads as Down, Up, Began, Ended or Canceled
+    /// for the next frame only.
     /// </summary>
     public static class Input
     {
@@ -243,6 +244,7 @@ namespace UnityEngine
         public static void Press(Vector2 position) { mousePosition = position; held = true; phase = TouchPhase.Began; }
         public static void Move(Vector2 position) { mousePosition = position; if (phase == TouchPhase.Stationary) phase = TouchPhase.Moved; }
         public static void Release() { held = false; if (phase != null) phase = TouchPhase.Ended; }
+        public static void Cancel() { held = false; if (phase != null) phase = TouchPhase.Canceled; }
         internal static void EndFrame() { wasHeld = held; phase = held ? TouchPhase.Stationary : null; }
     }
 
