@@ -39,9 +39,9 @@ public static class Scenes
     }
 
     /// <summary>A component on a new object, each GameObject field wired to an inactive object of the field's name.</summary>
-    public static T Wired<T>(string name, string tag = "Untagged") where T : Component, new()
+    public static T Wired<T>(string name) where T : Component, new()
     {
-        var component = new GameObject(name) { tag = tag }.AddComponent<T>();
+        var component = new GameObject(name).AddComponent<T>();
         foreach (var field in typeof(T).GetFields().Where(f => f.FieldType == typeof(GameObject)))
         {
             var wired = new GameObject(field.Name);
@@ -65,15 +65,22 @@ public static class Scenes
     static GameObject FinalMarker(int level)
     {
         var set = new GameObject("Level " + level);
-        var marker = new GameObject("Marker") { tag = "NewSpher" };
+        var marker = new GameObject("Marker").AddComponent<LevelObjectives>();
+        marker.isLatTraget = true;
         marker.transform.parent = set.transform;
-        marker.transform.position = Ahead;
-        var trigger = marker.AddComponent<SphereCollider>();
-        trigger.isTrigger = true;
-        trigger.radius = 2;
-        marker.AddComponent<Renderer>();
-        new GameObject("Arrow").transform.parent = marker.transform;
-        marker.AddComponent<LevelObjectives>().isLatTraget = true;
+        Marker(marker, Ahead).radius = 2;
         return set;
+    }
+
+    /// <summary>Makes the objective's object a trigger tagged "NewSpher" at the point, with a renderer and a child arrow.</summary>
+    public static SphereCollider Marker(LevelObjectives objective, Vector3 at)
+    {
+        objective.gameObject.tag = "NewSpher";
+        objective.transform.position = at;
+        var trigger = objective.gameObject.AddComponent<SphereCollider>();
+        trigger.isTrigger = true;
+        objective.gameObject.AddComponent<Renderer>();
+        new GameObject("Arrow").transform.parent = objective.transform;
+        return trigger;
     }
 }

@@ -10,14 +10,11 @@ public class GamePlayTests : SceneTest
         return Load<GameController>("GamePlay", "GameController");
     }
 
-    /// <summary>A trigger tagged "NewSpher" with a renderer and a child arrow, its objects wired and off.</summary>
+    /// <summary>A marker as the scene lays one out, its objects wired and off.</summary>
     static LevelObjectives Marker(Vector3 at)
     {
-        var objective = Scenes.Wired<LevelObjectives>("Marker", "NewSpher");
-        objective.transform.position = at;
-        objective.gameObject.AddComponent<SphereCollider>().isTrigger = true;
-        objective.gameObject.AddComponent<Renderer>();
-        new GameObject("Arrow").transform.parent = objective.transform;
+        var objective = Scenes.Wired<LevelObjectives>("Marker");
+        Scenes.Marker(objective, at);
         return objective;
     }
 
