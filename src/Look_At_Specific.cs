@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine;
 
 public class Look_At_Specific : MonoBehaviour {
 
