@@ -15,7 +15,7 @@ public class Level_Cargo : MonoBehaviour {
 
         for (int activities = 0; activities < Level_Objectives.Length; activities++)
         {
-            Level_Objectives[activities].gameObject.SetActive(false);
+            Level_Objectives[activities].SetActive(false);
             // Runs every pass, so the chosen set ends enabled after later entries are disabled.
             Level_Objectives[PlayerPrefs.GetInt("Level")-1].SetActive(true);
             Debug.Log(Level_Objectives[PlayerPrefs.GetInt("Level") - 1] + "+++");

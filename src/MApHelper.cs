@@ -14,8 +14,8 @@ public class MApHelper : MonoBehaviour
         // Runs every frame of contact, so camera 1 stays on while the object stays inside.
         if (cols.gameObject.tag.Equals(Tag_))
         {
-            Cams_[0].gameObject.SetActive(false);
-            Cams_[1].gameObject.SetActive(true);
+            Cams_[0].SetActive(false);
+            Cams_[1].SetActive(true);
 
             Debug.Log("On");
         }
@@ -24,8 +24,8 @@ public class MApHelper : MonoBehaviour
     {
         if (cols.gameObject.tag.Equals(Tag_))
         {
-            Cams_[0].gameObject.SetActive(true);
-            Cams_[1].gameObject.SetActive(false);
+            Cams_[0].SetActive(true);
+            Cams_[1].SetActive(false);
         }
     }
 }

@@ -20,7 +20,6 @@ namespace UnityEngine
         bool activeSelf = true;
         internal readonly List<Component> components = new();
         public Transform transform { get; }
-        public GameObject gameObject => this;
         public override string ToString() => name;
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
