@@ -49,9 +49,9 @@ public class LevelObjectives : MonoBehaviour
     {
     }
 
-	void  OnTriggerEnter (Collider stay)
+	void  OnTriggerEnter (Collider col)
     {
-        if (stay.gameObject.tag == "Stone")
+        if (col.gameObject.tag == "Stone")
         {		
 			// Each stone is untagged just below so it counts only once even if it re-enters.
 			Count++;            // Count++
@@ -63,7 +63,7 @@ public class LevelObjectives : MonoBehaviour
             }
 
 			print (Count + "Stone1");
-			stay.gameObject.tag = "Untagged";
+			col.gameObject.tag = "Untagged";
 			// Float compared with an int count: Target must be a whole number or this never
 			// matches.
 			if(Target == Count)		// if Target Equel To Count
@@ -97,7 +97,7 @@ public class LevelObjectives : MonoBehaviour
 
 
         // Cement truck arriving starts the rock generator and moves on to the next objective.
-        if (stay.gameObject.tag == "car" && stay.gameObject.name == "CementedTruck") {
+        if (col.gameObject.tag == "car" && col.gameObject.name == "CementedTruck") {
            
             RockGenerator.SetActive(true);                          // turnd on Rock Generatorool
             gameObject.tag = "Untagged";							// Turn Of This TAg	
@@ -123,7 +123,7 @@ public class LevelObjectives : MonoBehaviour
 			}
 		}
 
-        else if (stay.gameObject.tag == "car" && stay.gameObject.name == "Model_Trucks_Flatbed") {
+        else if (col.gameObject.tag == "car" && col.gameObject.name == "Model_Trucks_Flatbed") {
             GameObject.Find("Rocks").GetComponent<DumpRocks>().enabled = true ;           
 			gameObject.tag = "Untagged";
             StartCoroutine(Change_CamraView());
@@ -154,7 +154,7 @@ public class LevelObjectives : MonoBehaviour
 			}
 		}
 
-		if (stay.gameObject.tag == "car" && stay.gameObject.name == "ForkLift")
+		if (col.gameObject.tag == "car" && col.gameObject.name == "ForkLift")
         {
 			// Reparents Box21 next to Box12, so it follows Box12's parent.
 			Box21.transform.parent = Box12.transform.parent;
@@ -182,7 +182,7 @@ public class LevelObjectives : MonoBehaviour
 		}
 
 		 // This branch disables only a SphereCollider, not the general Collider like the others.
-		 if (stay.gameObject.tag == "CARCollision") 
+		 if (col.gameObject.tag == "CARCollision") 
 		{
             if (NextTarget != null)
             {
@@ -205,11 +205,11 @@ public class LevelObjectives : MonoBehaviour
                 gameObject.GetComponent<Renderer>().enabled = false;
                 gameObject.transform.GetChild(0).gameObject.SetActive(false);
                 // Freezes the arriving vehicle's body once it reaches a final marker.
-                stay.GetComponentInParent<Rigidbody>().isKinematic = true;
+                col.GetComponentInParent<Rigidbody>().isKinematic = true;
             }
 			if(isLatTraget)
 			{
-                stay.GetComponentInParent<Rigidbody>().isKinematic = true;
+                col.GetComponentInParent<Rigidbody>().isKinematic = true;
 				print ("levelcompletd");
                 GameObject.Find("lookAt_Arrow").GetComponent<LookAtClass>().enabled = false;
                 GameObject.Find("GameController").GetComponent<GameController>().SendMessage("LevelCompleted");
