@@ -19,8 +19,8 @@ public class LevelObjectives : MonoBehaviour
     public Text   TotalStones;
     public GameObject RedCounterStone;// For Shaking RedInvisible
 
-    public enum SelectAnimationsss { pickup, Drop};
-    public SelectAnimationsss Enum_Vlaue;
+    public enum SelectAnimation { pickup, Drop};
+    public SelectAnimation Enum_Vlaue;
 
     public GameObject pickup_animation;
     public GameObject Drop_animation;
@@ -29,11 +29,11 @@ public class LevelObjectives : MonoBehaviour
 	void Start () 
 	{
 
-        if (Enum_Vlaue == SelectAnimationsss.pickup)
+        if (Enum_Vlaue == SelectAnimation.pickup)
         {
             Debug.Log("Pick--Up" + gameObject.name);
         }
-        else if(Enum_Vlaue ==SelectAnimationsss.Drop)
+        else if(Enum_Vlaue ==SelectAnimation.Drop)
         {
             Debug.Log("Drop--Up" + gameObject.name);
         }
