@@ -9,11 +9,9 @@ public class JoyStick : MonoBehaviour
     private Vector3 oldPosition;
     public GameObject cameraObject;
     	private Camera _camera;
-    	private float dist;
     	private Vector3 v3Offset;
     
     	private Plane plane;
-    	private float distanceOffset;
     	private Ray ray ;
     	private RaycastHit hit;
     	public float radius=3f;
