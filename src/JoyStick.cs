@@ -19,7 +19,7 @@ public class JoyStick : MonoBehaviour
     /// Id of the finger that grabbed the knob; -1 means no finger owns it, so other touches cannot
     /// drag it.
     /// </summary>
-    float fingerId =-1f;
+    int fingerId =-1;
     public bool joystickEnabled = true;
     // Use this for initialization
     void Start()
@@ -61,7 +61,7 @@ public class JoyStick : MonoBehaviour
                     {
                         OnMouseUpEvent(Input.GetTouch(i).position);
                         // Release ownership so the next touch that begins on the knob can grab it.
-                        fingerId = -1f;
+                        fingerId = -1;
                     }
                 }
             }
