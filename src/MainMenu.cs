@@ -20,13 +20,13 @@ public class MainMenu : MonoBehaviour
 			GetComponent<AudioSource>().PlayOneShot(clickSound);
 		}
         Loading_Image.SetActive(true);
-        StartCoroutine(delayAdd());
+        StartCoroutine(delayAd());
         
 	}
     /// <summary>
     /// 0.4 s wait lets the click sound and loading image show before the ad and scene load.
     /// </summary>
-    IEnumerator delayAdd()
+    IEnumerator delayAd()
     {
         yield return new WaitForSeconds(.4f);
         AdNetwork.showAdMobInterstitial();
